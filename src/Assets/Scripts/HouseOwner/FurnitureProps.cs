@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FurnitureProps : MonoBehaviour {
+
+	public int			fPrice;
+	public float		fUsageTime;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Globe : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ItemProps : MonoBehaviour {
+
+	public int itemPrice;
+	public float itemSM;
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class TV_Couch : MonoBehaviour 
+{
+	void Start () 
+	{
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

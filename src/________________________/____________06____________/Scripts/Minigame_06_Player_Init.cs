@@ -1,0 +1,203 @@
+using UnityEngine;
+
+public class Minigame_06_Player_Init : MonoBehaviour 
+{
+	public Minigame_06_GUI mGUI;
+	[HideInInspector]
+	public int pLVL;
+	[SerializeField]
+	private SkinnedMeshRenderer playerMesh;
+	[SerializeField]
+	private string skinPath;//link to our skin texture
+	[SerializeField]
+	private string eyePath;//link to our eyes texture
+	[SerializeField]
+	private string costumePath;//link to our costume object
+	[SerializeField]
+	private string glassesPath;//link to our glasses object
+	[SerializeField]
+	private string headwearPath;//link to our headwear object
+	public Transform glassesSlot;//spawn slot for glasses
+	public Transform headwearSlot;//spawn slot for headwear
+	public int myMoney;
+	[SerializeField]
+	private Texture2D[] petTex;//array of textures
+	private string skinString;//name of skin texture
+	private string eyeString;//name of eye texture
+	private string glassesString;//name of glasses object
+	private string headwearString;//name of headwear object
+	private string costumeString;//name of costume object
+	private Material[] playerMats;//instance of player materials
+	public GameObject[] wearableObjects;//instance of headwear, costume and glasses objects
+	public GameObject headwear;//headwear instance
+	public GameObject glasses;//glasses instance
+	public GameObject costumes;//costume instance
+	public float foodParam;
+	public float sleepParam;
+	public float toiletParam;
+	public float happinessParam;
+	public float curExp;
+	[HideInInspector]
+	public float nextExp;
+	private ItemProps hwProps;
+	private ItemProps glProps;
+	private CostumeProps costProps;
+	public float styleM;
+	void Start () 
+	{
+		myMoney=PlayerPrefs.GetInt("MyMoney");
+		skinPath="PetsTextures/PetsSkins/";
+		eyePath="PetsTextures/PetsEyes/";
+		costumePath="PetsObjects/PetsCostumes/";
+		glassesPath="PetsObjects/PetsGlasses/";
+		headwearPath="PetsObjects/PetsHeadwear/";
+		petTex = new Texture2D[3];
+		eyeString=PlayerPrefs.GetString("EyeString");
+		skinString=PlayerPrefs.GetString("SkinString");
+		costumeString=PlayerPrefs.GetString("CostumeString");
+		glassesString=PlayerPrefs.GetString("GlassesString");
+		headwearString=PlayerPrefs.GetString("HeadwearString");
+		pLVL=PlayerPrefs.GetInt("PlayerLVL");
+		curExp=Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp"));
+		nextExp=PlayerPrefs.GetFloat("NextExp");
+		wearableObjects[0] = Resources.Load(headwearPath+headwearString) as GameObject;
+		wearableObjects[1] = Resources.Load(glassesPath+glassesString) as GameObject;
+		wearableObjects[2] = Resources.Load(costumePath+costumeString) as GameObject;
+		if(wearableObjects[0] != null)
+		{
+			headwear = Instantiate(wearableObjects[0], headwearSlot.position, headwearSlot.rotation) as GameObject;
+			headwear.transform.parent=headwearSlot;
+			hwProps=headwear.GetComponent<ItemProps>();
+			styleM+=hwProps.itemSM;
+		}
+		if(wearableObjects[1]!=null)
+		{
+			glasses = Instantiate(wearableObjects[1], glassesSlot.position, glassesSlot.rotation) as GameObject;
+			glasses.transform.parent=glassesSlot;
+			glProps=glasses.GetComponent<ItemProps>();
+			styleM+=glProps.itemSM;
+		}
+		if(wearableObjects[2]!=null)
+		{
+			costumes = Instantiate(wearableObjects[2], transform.position, transform.rotation) as GameObject;
+			costumes.transform.parent=transform;
+			costProps=costumes.GetComponent<CostumeProps>();
+			styleM+=costProps.itemSM;
+		}
+		mGUI.minigameObject.styleMultiplier=styleM;
+		petTex[0]=Resources.Load(skinPath+skinString) as Texture2D;
+		petTex[1]=Resources.Load(eyePath+eyeString) as Texture2D;
+		petTex[2]=costProps.costume as Texture2D;
+		playerMats=playerMesh.materials;
+		playerMats[1].SetTexture("_MainTex", petTex[1]);
+		playerMats[0].SetTexture("_MainTex", petTex[0]);
+		playerMats[0].SetTexture("_DecalTex", petTex[2]);
+		playerMesh.materials=playerMats;
+		mGUI.gLabels[0].text=pLVL.ToString();
+		mGUI.gLabels[1].text=PlayerPrefs.GetString("PlayerName");
+		mGUI.gLabels[2].text=PlayerPrefs.GetString("GuildName");
+		if(mGUI.gLabels[2].text==string.Empty)
+		{
+			mGUI.gLabels[2].text=LManager.gLabels[13];
+		}
+		
+		foodParam=PlayerPrefs.GetFloat("FoodParam");
+		sleepParam=PlayerPrefs.GetFloat("SleepParam");
+		toiletParam=PlayerPrefs.GetFloat("ToiletParam");
+		happinessParam=PlayerPrefs.GetFloat("HappinessParam");
+		ExpChange();
+	}
+	
+	void Update () 
+	{
+		DecreaseFood();
+		DecreaseSleep();
+		DecreaseToilet();
+	}
+	public void ExpChange()
+	{
+		if(curExp>=nextExp)
+		{
+			pLVL+=1;
+			curExp=0;
+			nextExp*=1.4f;
+			nextExp=Mathf.RoundToInt(nextExp);
+			mGUI.gLabels[0].text=pLVL.ToString();
+			PlayerPrefs.SetInt("PlayerLVL", pLVL);
+			PlayerPrefs.SetFloat("CurExp", curExp);
+			PlayerPrefs.SetFloat("NextExp", nextExp);
+			PlayerPrefs.SetInt("MyMoney", myMoney);
+		}
+		
+		
+		mGUI.gImages[0].fillAmount=((curExp*100)/nextExp)*0.01f;
+	}
+	void DecreaseFood()
+	{
+		foodParam-=0.3f*Time.deltaTime;
+		foodParam=Mathf.Clamp(foodParam, 0,100);
+		
+		if(foodParam<=1&&!mGUI.gameInProgress)
+		{
+			Time.timeScale = 0;
+			foodParam=1;
+			mGUI.warningWindow=true;
+			mGUI.gLabels[17].text=LManager.gLabels[22];
+			mGUI.panels[5].SetActive(true);
+			mGUI.panels[0].SetActive(false);
+			mGUI.panels[7].SetActive(false);
+		}
+	}
+	void DecreaseSleep()
+	{
+		sleepParam-=0.15f*Time.deltaTime;
+		sleepParam=Mathf.Clamp(sleepParam, 0,100);
+		
+		if(sleepParam<=1 && !mGUI.gameInProgress)
+		{
+			Time.timeScale = 0;
+			sleepParam=1;
+			mGUI.warningWindow=true;
+			mGUI.gLabels[17].text=LManager.gLabels[23];
+			mGUI.panels[5].SetActive(true);
+			mGUI.panels[0].SetActive(false);
+			mGUI.panels[7].SetActive(false);
+		}
+	}
+	void DecreaseToilet()
+	{
+		toiletParam-=0.4f*Time.deltaTime;
+		toiletParam=Mathf.Clamp(toiletParam, 0,100);
+		
+		if(toiletParam<=1&& !mGUI.gameInProgress)
+		{
+			Time.timeScale = 0;
+			toiletParam=1;
+			mGUI.warningWindow=true;
+			mGUI.gLabels[17].text=LManager.gLabels[24];
+			mGUI.panels[5].SetActive(true);
+			mGUI.panels[0].SetActive(false);
+			mGUI.panels[7].SetActive(false);
+		}
+	}
+	public void WearGlasses()
+	{
+		glassesString=PlayerPrefs.GetString("GlassesString");
+		wearableObjects[1] = Resources.Load(glassesPath+glassesString) as GameObject;
+		if(wearableObjects[1]!=null)
+		{
+			glasses = Instantiate(wearableObjects[1], glassesSlot.position, glassesSlot.rotation) as GameObject;
+			glasses.transform.parent=glassesSlot;
+		}
+	}
+	public void WearHeadwear()
+	{
+		headwearString=PlayerPrefs.GetString("HeadwearString");
+		wearableObjects[0] = Resources.Load(headwearPath+headwearString) as GameObject;
+		if(wearableObjects[0] != null)
+		{
+			headwear = Instantiate(wearableObjects[0], headwearSlot.position, headwearSlot.rotation) as GameObject;
+			headwear.transform.parent=headwearSlot;
+		}
+	}
+}
