@@ -16,7 +16,7 @@ public class Minigame_02_GUI : MonoBehaviour
 
 	private void Start()
 	{
-		if(Application.loadedLevelName == "04_Minigame_2")
+		if(Application.loadedLevelName == "04_Minigame_1")
 		{
 			gLabels[3].text = LManager.minigameString[0];
 		}

@@ -1,0 +1,75 @@
+// The prefabs, textures and sprites the scripts load, registered under their Resources paths. Art is blank.
+using UnityEngine;
+
+static class Prefabs
+{
+	public static readonly string[] Animals = { "bear", "cat", "dog", "fox", "panda", "peng", "rabbit" };
+	public static readonly string[] Characters = { "Player_Bear", "Player_Cat", "Player_Dog", "Player_Fox", "Player_Panda", "Player_Peng", "Player_Rabbit" };
+
+	public static void Register()
+	{
+		foreach (string a in Animals)
+			for (int skin = 0; skin < (a == "panda" ? 1 : 3); skin++)
+			{
+				Resources.Register("PetsTextures/PetsSkins/animal_ch_" + a + "_body_" + skin, new Texture2D("animal_ch_" + a + "_body_" + skin));
+				for (int eye = 0; eye < (a == "panda" ? 3 : 23); eye++)
+					Resources.Register("PetsTextures/PetsEyes/animal_ch_" + a + "_face_" + skin + "_" + eye, new Texture2D("animal_ch_" + a + "_face_" + skin + "_" + eye));
+			}
+		for (int i = 0; i <= 12; i++)
+		{
+			GameObject costume = Engine.Asset(new GameObject("Costume_" + i));
+			CostumeProps props = costume.AddComponent<CostumeProps>();
+			props.itemPrice = i * 15;
+			props.itemSM = 1 + i * 0.1f;
+			props.costume = new Texture2D("costume_" + i);
+			Resources.Register("PetsObjects/PetsCostumes/Costume_" + i, costume);
+		}
+		for (int i = 1; i <= 4; i++)
+		{
+			Resources.Register("PetsObjects/PetsHeadwear/Headwear_" + i, Item("Headwear_" + i, i * 20, i * 0.2f));
+			Resources.Register("PetsObjects/PetsGlasses/Glasses_" + i, Item("Glasses_" + i, i * 10, i * 0.1f));
+		}
+		for (int i = 0; i < Animals.Length; i++)
+			Resources.Register("Characters/" + Characters[i], TownPet(i));
+	}
+
+	static GameObject Item(string name, int price, float styleMultiplier)
+	{
+		GameObject item = Engine.Asset(new GameObject(name));
+		ItemProps props = item.AddComponent<ItemProps>();
+		props.itemPrice = price;
+		props.itemSM = styleMultiplier;
+		return item;
+	}
+
+	// A pet's model: a skinned mesh with its body and face materials, and the slots for headwear and glasses.
+	public static GameObject Pet(string name, int animal)
+	{
+		GameObject pet = Engine.Asset(Build.Obj(name, null, Vector3.zero, "Player"));
+		GameObject mesh = Build.Obj("Mesh", pet);
+		SkinnedMeshRenderer smr = mesh.AddComponent<SkinnedMeshRenderer>();
+		string a = Animals[animal];
+		smr.sharedMaterials = new[] {
+			Build.Mat("body", Resources.Load<Texture2D>("PetsTextures/PetsSkins/animal_ch_" + a + "_body_0")),
+			Build.Mat("face", Resources.Load<Texture2D>("PetsTextures/PetsEyes/animal_ch_" + a + "_face_0_0")) };
+		Build.Obj("HeadwearSlot", pet, new Vector3(0, 1.2f, 0));
+		Build.Obj("GlassesSlot", pet, new Vector3(0, 0.9f, 0.25f));
+		Engine.Asset(pet);
+		return pet;
+	}
+
+	static GameObject TownPet(int animal)
+	{
+		GameObject pet = Pet(Characters[animal], animal);
+		Build.Box<CharacterController>(pet, new Vector3(0.5f, 1, 0.5f), false, new Vector3(0, 0.5f, 0));
+		pet.AddComponent<Animator>();
+		PlayerController control = pet.AddComponent<PlayerController>();
+		control.busyState = new bool[4];
+		PlayerInit init = pet.AddComponent<PlayerInit>();
+		init.playerMesh = pet.GetComponentInChildren<SkinnedMeshRenderer>();
+		init.headwearSlot = pet.transform.GetChild(1);
+		init.glassesSlot = pet.transform.GetChild(2);
+		init.wearableObjects = new GameObject[3];
+		return pet;
+	}
+}
