@@ -18,6 +18,7 @@ static class Play
 		PlayerPrefs.Reload();
 		if (clearPrefs) PlayerPrefs.DeleteAll();
 		UnityEngine.Random.InitState(7);
+		StanAdmobAgent.banner = null;
 		Do("");
 		Capture(Game.Start);
 	}
@@ -39,12 +40,29 @@ static class Play
 
 	public static string Look() { return Game.Look(); }
 
+	public static PlayerInit Pet { get { return GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerInit>(); } }
+	public static GUIManager Hud { get { return GameObject.FindGameObjectWithTag("HUD").GetComponent<GUIManager>(); } }
+
+	// Holds the joystick until the pet has walked that far along the axis (0.1 a frame), then lets go.
+	public static void Walk(string axis, float distance)
+	{
+		int frames = Mathf.RoundToInt(Math.Abs(distance) * 10);
+		Do("axis " + axis + " " + Math.Sign(distance), "wait " + (frames / 30f).ToString(System.Globalization.CultureInfo.InvariantCulture), "axis " + axis + " 0");
+	}
+
+	// From the door, where a new pet appears, to a place beside a prop.
+	public static void WalkFromTheDoor(float x, float z)
+	{
+		Walk("Horizontal", x);
+		Walk("Vertical", z + 7);
+	}
+
 	public static int Number(string text, string pattern) { return int.Parse(Regex.Match(text, pattern + @"(\d+)").Groups[1].Value); }
 
 	// A new pet made in the main menu, the town then loading.
 	public static void NewPet(string name = "Tom", int model = 0)
 	{
 		NewRun();
-		Do("wait 2", "click MainMenu.TakeDailyReward", "click MainMenu.NewGame", "click MainMenu.ModelSelect " + model, "type NameInput " + name, "click MainMenu.PlayButton", "wait 1");
+		Do("wait 2", "click MainMenu.TakeDailyReward", "click MainMenu.NewGame", "click MainMenu.ModelSelect " + model, "type NameInput " + name, "click MainMenu.PlayButton", "wait 1.5");
 	}
 }

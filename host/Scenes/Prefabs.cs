@@ -31,6 +31,55 @@ static class Prefabs
 		}
 		for (int i = 0; i < Animals.Length; i++)
 			Resources.Register("Characters/" + Characters[i], TownPet(i));
+		for (int i = 0; i <= 4; i++)
+		{
+			Resources.Register("HouseObjects/Fridges/Fridge_" + i, Fridge(i));
+			Resources.Register("HouseObjects/Beds/Bed_" + i, Bed(i));
+			Resources.Register("HouseObjects/Toilets/Toilet_" + i, Toilet(i));
+		}
+		for (int i = 0; i <= 5; i++) Resources.Register("MinigamesImages/Minigame_" + i, new Sprite("Minigame_" + i));
+		for (int i = 0; i <= 1; i++) Resources.Register("OnlineMinigamesImages/Minigame_" + i, new Sprite("OnlineMinigame_" + i));
+	}
+
+	// A piece of furniture: its tag, a collider, its price and usage speed (the better, the faster).
+	static GameObject Furniture(string name, string tag, int level, Vector3 size)
+	{
+		GameObject f = Engine.Asset(Build.Obj(name, null, Vector3.zero, tag));
+		Build.Box<BoxCollider>(f, size, false, new Vector3(0, size.y / 2, 0));
+		FurnitureProps props = f.AddComponent<FurnitureProps>();
+		props.fPrice = level * 30;
+		props.fUsageTime = 10 + level * 5;
+		return f;
+	}
+
+	static GameObject Fridge(int level)
+	{
+		GameObject f = Furniture("Fridge_" + level, "Fridge", level, new Vector3(1, 2, 1));
+		f.AddComponent<Animator>();
+		global::Fridge fridge = f.AddComponent<global::Fridge>();
+		fridge.usageSpeed = 10 + level * 5;
+		fridge.fridgeEnter = Build.Obj("FridgeEnter", f, new Vector3(0, 0, -1)).transform;
+		return Engine.Asset(f);
+	}
+
+	static GameObject Bed(int level)
+	{
+		GameObject f = Furniture("Bed_" + level, "Bed", level, new Vector3(1.5f, 0.5f, 2));
+		global::Bed bed = f.AddComponent<global::Bed>();
+		bed.usageSpeed = 10 + level * 5;
+		bed.sleepPlace = Build.Obj("SleepPlace", f, new Vector3(0, 0.5f, 0)).transform;
+		bed.exitPlace = Build.Obj("ExitPlace", f, new Vector3(-1.3f, 0, 0)).transform;
+		return Engine.Asset(f);
+	}
+
+	static GameObject Toilet(int level)
+	{
+		GameObject f = Furniture("Toilet_" + level, "Toilet", level, new Vector3(0.8f, 0.8f, 0.8f));
+		global::Toilet toilet = f.AddComponent<global::Toilet>();
+		toilet.usageSpeed = 10 + level * 5;
+		toilet.sitPlace = Build.Obj("SitPlace", f, new Vector3(0, 0.4f, 0)).transform;
+		toilet.exitPlace = Build.Obj("ExitPlace", f, new Vector3(0, 0, -1)).transform;
+		return Engine.Asset(f);
 	}
 
 	static GameObject Item(string name, int price, float styleMultiplier)

@@ -16,6 +16,7 @@ static partial class Scenes
 		Engine.sceneBuilders.Clear();
 		Engine.sceneBuilders["01_Loading"] = Loading;
 		Engine.sceneBuilders["02_MainMenu"] = MainMenuScene;
+		Engine.sceneBuilders["03_PocketTown"] = TownScene;
 		Prefabs.Register();
 	}
 

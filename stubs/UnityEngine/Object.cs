@@ -141,6 +141,13 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
+		public T[] GetComponentsInChildren<T>() where T : class
+		{
+			var list = new List<T>(GetComponents<T>());
+			foreach (Transform child in transform.children) list.AddRange(child.gameObject.GetComponentsInChildren<T>());
+			return list.ToArray();
+		}
+
 		public T GetComponentInChildren<T>() where T : class
 		{
 			if (!activeInHierarchy) return null;
