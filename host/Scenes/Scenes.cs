@@ -17,6 +17,12 @@ static partial class Scenes
 		Engine.sceneBuilders["01_Loading"] = Loading;
 		Engine.sceneBuilders["02_MainMenu"] = MainMenuScene;
 		Engine.sceneBuilders["03_PocketTown"] = TownScene;
+		Engine.sceneBuilders["04_Minigame_0"] = EvadeABall;
+		Engine.sceneBuilders["04_Minigame_1"] = SureThrow;
+		Engine.sceneBuilders["04_Minigame_2"] = CatchACoin;
+		Engine.sceneBuilders["04_Minigame_3"] = RockPaperScissors;
+		Engine.sceneBuilders["04_Minigame_4"] = LogJumper;
+		Engine.sceneBuilders["04_Minigame_5"] = MagicSquares;
 		Prefabs.Register();
 	}
 

@@ -140,7 +140,7 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random();
 		public static void InitState(int seed) { generator = new System.Random(seed); }
-		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
+		public static int Range(int min, int max) { return max == min ? min : max < min ? generator.Next(max + 1, min + 1) : generator.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 	}
 
