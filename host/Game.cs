@@ -72,13 +72,14 @@ public static class Game
 	public static void Click(string target, string arg)
 	{
 		string[] parts = target.Split('.');
-		MonoBehaviour script = Engine.Active<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == parts[0]);
+		MonoBehaviour script = Engine.SceneObjects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>())
+			.Where(b => b.GetType().Name == parts[0]).OrderBy(b => b.enabled ? 0 : 1).FirstOrDefault();
 		MethodInfo method = script?.GetType().GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance);
 		if (method == null) { Console.WriteLine("Nothing to click: " + target); return; }
 		ParameterInfo[] ps = method.GetParameters();
-		object[] args = ps.Length == 0 ? new object[0] : new[] { Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) };
-		try { method.Invoke(script, args); }
+		try { method.Invoke(script, ps.Length == 0 ? new object[0] : new[] { Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) }); }
 		catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
+		catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException) { Console.WriteLine("Can't click " + target + ": " + e.Message); }
 		Frame();
 	}
 

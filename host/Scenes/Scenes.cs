@@ -23,6 +23,8 @@ static partial class Scenes
 		Engine.sceneBuilders["04_Minigame_3"] = RockPaperScissors;
 		Engine.sceneBuilders["04_Minigame_4"] = LogJumper;
 		Engine.sceneBuilders["04_Minigame_5"] = MagicSquares;
+		Engine.sceneBuilders["05_Online_0"] = RollingBalls;
+		Engine.sceneBuilders["05_Online_1"] = RockPaperScissorsOnline;
 		Prefabs.Register();
 	}
 

@@ -98,6 +98,7 @@ namespace UnityEngine
 				if (result is IEnumerator routine) StartCoroutine(target, name, routine);
 			}
 			catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
+			catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidCastException) { Console.Error.WriteLine(e.Message); }
 			return true;
 		}
 

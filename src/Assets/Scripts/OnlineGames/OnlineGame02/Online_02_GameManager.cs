@@ -142,9 +142,9 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 				PlayerPrefs.SetInt("MyMoney", this.coinsReward);
 				PlayerPrefs.SetFloat("CurExp", (float)this.expReward);
 			}
-			PlayerPrefs.SetInt("InterstitialCounter", 7);
-			PhotonNetwork.Disconnect();
 		}
+		PlayerPrefs.SetInt("InterstitialCounter", 7);
+		PhotonNetwork.Disconnect();
 	}
 
 	public void ScoreUpdate(int pNum)

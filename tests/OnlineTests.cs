@@ -1,0 +1,96 @@
+using UnityEngine;
+using Xunit;
+
+public class OnlineTests
+{
+	// A new pet opens online minigame n from the town's menu and connects.
+	static void Launch(int n)
+	{
+		Play.NewPet();
+		Play.Do("click GUIManager.TutorialOk", "click GUIManager.OpenMenu", "click GUIManager.ShowOnLineMinigames", "click GUIManager.ChooseOnLineMinigame " + n, "click GUIManager.LaunchMinigame");
+		Assert.Equal("05_Online_" + n, Application.loadedLevelName);
+	}
+
+	static AudioSource Music { get { return GameObject.Find("GameManager").GetComponent<AudioSource>(); } }
+
+	[Fact]
+	public void RollingBallsThePetPushesItsBallOverItsLineAndWins()
+	{
+		Launch(0);
+		Assert.Contains("ConnectionStatus: Connecting", Play.Look());
+		Play.Do("wait 1");
+		Assert.Contains("ConnectionStatus: Connection established / Looking for opponents", Play.Look());
+		Assert.Equal("waiting", Music.clip.name);
+		Play.Do("opponent join");
+		Assert.Equal("gameplay", Music.clip.name);
+		Assert.Contains("ReadyQuestion: Are you ready?", Play.Look());
+		Play.Do("click Online_01_GameManager.ConfirmGame", "opponent rpc ConfGame", "wait 4.5");
+		Assert.Contains("MatchTime", Play.Look());
+		int money = PlayerPrefs.GetInt("MyMoney");
+		Play.Do("axis Vertical 1", "wait 10");
+		Assert.Contains("Result: You Won!", Play.Look());
+		Assert.Equal(money + 13, PlayerPrefs.GetInt("MyMoney"));
+		Play.Do("click Online_01_ShowConnectionStatus.CancelGame", "wait 0.5");
+		Assert.Equal("03_PocketTown", Application.loadedLevelName);
+
+		Launch(0);
+		Play.Do("opponent host", "wait 1", "click Online_01_GameManager.ConfirmGame", "opponent rpc ConfGame", "opponent rpc StartTimeUpd 2");
+		Assert.False(PhotonNetwork.isMasterClient);
+		Assert.Equal(new Vector3(5, 0, -4), GameObject.FindGameObjectWithTag("Player").transform.position);
+		Play.Do("opponent rpc ScoreUpd 0", "opponent rpc FGame");
+		Assert.Contains("Result: You lose :(", Play.Look());
+		Play.Do("wait 0.5", "click Online_01_ShowConnectionStatus.CancelGame", "wait 0.5");
+		Assert.Equal("03_PocketTown", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void RockPaperScissorsOnlineRoundsCostTheLoserHealthUntilNone()
+	{
+		Launch(1);
+		Play.Do("wait 1", "opponent join", "click Online_02_GameManager.ConfirmGame", "opponent rpc ConfGame", "wait 4.1");
+		int money = PlayerPrefs.GetInt("MyMoney");
+		for (int round = 1; round <= 8; round++)
+		{
+			Play.Do("click Online_02_GameManager.MakeChoice 0", "opponent rpc Player2Choice " + (round == 1 ? 1 : 2), "wait 5.3");
+			string look = Play.Look();
+			Assert.Contains("EnemyChoice: image " + (round == 1 ? "Paper" : "Scissors"), look);
+			Assert.Contains(round == 1 ? "RoundResult: You Lose" : "RoundResult: You Won", look);
+			if (round < 8) Assert.Contains("MyHealth: 6\nEnemyHealth: " + (8 - round), look);
+			Play.Do("wait 0.7");
+		}
+		Assert.Contains("Result: You Won!", Play.Look());
+		Assert.Equal(money + 13, PlayerPrefs.GetInt("MyMoney"));
+		Assert.False(PhotonNetwork.connected);
+
+		Launch(1);
+		Play.Do("opponent host", "wait 1", "click Online_02_GameManager.ConfirmGame", "opponent rpc ConfGame", "opponent rpc StartGame",
+			"click Online_02_GameManager.MakeChoice 2", "opponent rpc Player1Choice 1", "opponent rpc DoChoice", "opponent rpc ShowResult", "wait 1.2");
+		Assert.Contains("RoundResult: You Won", Play.Look());
+		Assert.Contains("MyChoice: image Paper", Play.Look());
+	}
+
+	[Fact]
+	public void NoServerAFullServerATimeoutAndALeavingOpponent()
+	{
+		Launch(1);
+		Play.Do("wait 1", "opponent join", "click Online_02_GameManager.ConfirmGame", "opponent rpc ConfGame", "wait 5", "opponent leave");
+		Assert.Contains("Result: Opponent has left the game", Play.Look());
+		Play.Do("click Online_02_ShowConnectionStatus.CancelGame", "wait 0.5");
+		Assert.Equal("03_PocketTown", Application.loadedLevelName);
+
+		Play.Do("click GUIManager.OpenMenu", "click GUIManager.ShowOnLineMinigames", "offline", "click GUIManager.LaunchMinigame", "wait 1");
+		Assert.Contains("ConnectionStatus: Can't connect to the server.", Play.Look());
+		Play.Do("click Online_01_ShowConnectionStatus.CancelGame", "wait 0.5");
+		Assert.Equal("03_PocketTown", Application.loadedLevelName);
+
+		Play.Do("click GUIManager.OpenMenu", "click GUIManager.ShowOnLineMinigames", "full", "click GUIManager.LaunchMinigame", "wait 1");
+		Assert.Contains("ConnectionStatus: Too much online players.", Play.Look());
+		Play.Do("click Online_01_ShowConnectionStatus.CancelGame", "wait 0.5");
+		Assert.Equal("03_PocketTown", Application.loadedLevelName);
+
+		Play.Do("click GUIManager.OpenMenu", "click GUIManager.ShowOnLineMinigames", "click GUIManager.LaunchMinigame", "opponent host", "wait 9.5");
+		Assert.Equal("05_Online_0", Application.loadedLevelName);
+		Play.Do("wait 1.5");
+		Assert.Equal("03_PocketTown", Application.loadedLevelName);
+	}
+}
