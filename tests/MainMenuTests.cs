@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -7,18 +6,12 @@ public class MainMenuTests
 	[Fact]
 	public void StartOpensTheMainMenuInTheSystemLanguage()
 	{
-		string lang = Environment.GetEnvironmentVariable("LANG");
-		Environment.SetEnvironmentVariable("LANG", "ru_RU.UTF-8");
-		try
-		{
-			Play.NewRun();
-			Assert.Equal("01_Loading", Application.loadedLevelName);
-			Play.Do("wait 2");
-			Assert.Equal("02_MainMenu", Application.loadedLevelName);
-			Play.Do("click MainMenu.TakeDailyReward");
-			Assert.Contains("NewGameLabel: Начать новую игру", Play.Look());
-		}
-		finally { Environment.SetEnvironmentVariable("LANG", lang); }
+		Play.NewRun(language: "ru_RU.UTF-8");
+		Assert.Equal("01_Loading", Application.loadedLevelName);
+		Play.Do("wait 2");
+		Assert.Equal("02_MainMenu", Application.loadedLevelName);
+		Play.Do("click MainMenu.TakeDailyReward");
+		Assert.Contains("NewGameLabel: Начать новую игру", Play.Look());
 	}
 
 	[Fact]

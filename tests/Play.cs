@@ -11,8 +11,10 @@ static class Play
 {
 	static readonly string prefsFile = Path.Combine(Path.GetTempPath(), "cutepocketpets-test-prefs-" + Environment.ProcessId);
 
-	public static void NewRun(bool clearPrefs = true)
+	public static void NewRun(bool clearPrefs = true, string language = "en_US.UTF-8")
 	{
+		Environment.SetEnvironmentVariable("LANG", language);
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		Environment.SetEnvironmentVariable("PLAYERPREFS", prefsFile);
 		if (!clearPrefs) Game.End();
 		PlayerPrefs.Reload();
