@@ -15,6 +15,9 @@ namespace UnityEngine
 			assets[path] = asset;
 		}
 
+		// The prefabs of the last scene that nobody registered are let go when the next one loads.
+		internal static bool Holds(Object asset) { return assets.ContainsValue(asset); }
+
 		public static Object Load(string path) { Object o; return assets.TryGetValue(path, out o) ? o : null; }
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}

@@ -175,6 +175,7 @@ namespace UnityEngine
 			pendingLevel = -1;
 			foreach (GameObject go in SceneObjects().ToList())
 				if (go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
+			objects.RemoveAll(o => o.asset && !Resources.Holds(o.transform.root.gameObject));
 			Physics.Clear();
 			GoogleMobileAd.CloseInterstitial();
 			Application.loadedLevel = index;
