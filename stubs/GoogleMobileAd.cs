@@ -14,16 +14,16 @@ public class GoogleMobileAdBanner
 
 public static class GoogleMobileAd
 {
-	public static bool initialized, interstitialLoaded, interstitialShown;
+	public static bool interstitialShown;
 	public static List<GoogleMobileAdBanner> banners = new List<GoogleMobileAdBanner>();
 
-	public static void Init() { initialized = true; }
-	public static void LoadInterstitialAd() { interstitialLoaded = true; }
-	public static void StartInterstitialAd() { LoadInterstitialAd(); ShowInterstitialAd(); }
+	// No real ad network: there is nothing to set up and nothing to fetch before an ad is shown.
+	public static void Init() { }
+	public static void LoadInterstitialAd() { }
+	public static void StartInterstitialAd() { ShowInterstitialAd(); }
 
 	public static void ShowInterstitialAd()
 	{
-		interstitialLoaded = false;
 		interstitialShown = true;
 		Console.WriteLine("Ad: interstitial shown");
 	}
@@ -48,5 +48,5 @@ public static class GoogleMobileAd
 		foreach (GoogleMobileAdBanner b in banners) if (b.IsOnScreen) yield return "banner";
 	}
 
-	public static void Reset() { initialized = interstitialLoaded = interstitialShown = false; banners.Clear(); }
+	public static void Reset() { interstitialShown = false; banners.Clear(); }
 }
