@@ -60,15 +60,10 @@ static partial class Scenes
 		for (int i = 0; i < players.Length; i++)
 		{
 			GameObject pet = players[i] = Prefabs.Pet(Prefabs.Characters[i], i);
-			Build.Box<CharacterController>(pet, new Vector3(0.5f, 1, 0.5f), false, new Vector3(0, 0.5f, 0));
-			pet.AddComponent<Animator>();
+			Prefabs.Body(pet);
 			pet.AddComponent<AudioSource>();
 			addScripts(pet);
-			TInit init = pet.AddComponent<TInit>();
-			Build.Set(init, "playerMesh", pet.GetComponentInChildren<SkinnedMeshRenderer>());
-			Build.Set(init, "headwearSlot", pet.transform.GetChild(1));
-			Build.Set(init, "glassesSlot", pet.transform.GetChild(2));
-			Build.Set(init, "wearableObjects", new GameObject[3]);
+			Prefabs.Init<TInit>(pet);
 			Engine.Asset(pet);
 		}
 		TSpawner spawner = Build.Obj("PlayerSpawner", null, position).AddComponent<TSpawner>();

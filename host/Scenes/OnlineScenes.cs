@@ -21,17 +21,11 @@ static partial class Scenes
 	static GameObject OnlinePet<TInit>(int animal, string suffix) where TInit : MonoBehaviour, new()
 	{
 		GameObject pet = Prefabs.Pet(Prefabs.Characters[animal] + suffix, animal);
-		Build.Box<CharacterController>(pet, new Vector3(0.5f, 1, 0.5f), false, new Vector3(0, 0.5f, 0));
-		pet.AddComponent<Animator>();
+		Prefabs.Body(pet);
 		pet.AddComponent<AudioSource>();
 		pet.AddComponent<PhotonView>();
-		TInit init = pet.AddComponent<TInit>();
-		GameObject nameTag = Build.Obj("NameTag", pet, new Vector3(0, 2, 0));
-		Build.Set(init, "playerNameText", nameTag.AddComponent<TextMesh>());
-		Build.Set(init, "playerMesh", pet.GetComponentInChildren<SkinnedMeshRenderer>());
-		Build.Set(init, "headwearSlot", pet.transform.GetChild(1));
-		Build.Set(init, "glassesSlot", pet.transform.GetChild(2));
-		Build.Set(init, "wearableObjects", new GameObject[3]);
+		TInit init = Prefabs.Init<TInit>(pet);
+		Build.Set(init, "playerNameText", Build.Obj("NameTag", pet, new Vector3(0, 2, 0)).AddComponent<TextMesh>());
 		Resources.Register("OnlineGames/OnlineGame0" + suffix.Substring(suffix.Length - 1) + "/" + pet.name, Engine.Asset(pet));
 		return pet;
 	}

@@ -107,18 +107,30 @@ static class Prefabs
 		return pet;
 	}
 
+	// What moves a pet: its controller collider and its animator.
+	public static void Body(GameObject pet)
+	{
+		Build.Box<CharacterController>(pet, new Vector3(0.5f, 1, 0.5f), false, new Vector3(0, 0.5f, 0));
+		pet.AddComponent<Animator>();
+	}
+
+	// The script that dresses a pet (PlayerInit, or a minigame's or online game's own), wired to its mesh and slots.
+	public static T Init<T>(GameObject pet) where T : MonoBehaviour, new()
+	{
+		T init = pet.AddComponent<T>();
+		Build.Set(init, "playerMesh", pet.GetComponentInChildren<SkinnedMeshRenderer>());
+		Build.Set(init, "headwearSlot", pet.transform.GetChild(1));
+		Build.Set(init, "glassesSlot", pet.transform.GetChild(2));
+		Build.Set(init, "wearableObjects", new GameObject[3]);
+		return init;
+	}
+
 	static GameObject TownPet(int animal)
 	{
 		GameObject pet = Pet(Characters[animal], animal);
-		Build.Box<CharacterController>(pet, new Vector3(0.5f, 1, 0.5f), false, new Vector3(0, 0.5f, 0));
-		pet.AddComponent<Animator>();
-		PlayerController control = pet.AddComponent<PlayerController>();
-		control.busyState = new bool[4];
-		PlayerInit init = pet.AddComponent<PlayerInit>();
-		init.playerMesh = pet.GetComponentInChildren<SkinnedMeshRenderer>();
-		init.headwearSlot = pet.transform.GetChild(1);
-		init.glassesSlot = pet.transform.GetChild(2);
-		init.wearableObjects = new GameObject[3];
+		Body(pet);
+		pet.AddComponent<PlayerController>().busyState = new bool[4];
+		Init<PlayerInit>(pet);
 		return pet;
 	}
 }
