@@ -99,7 +99,7 @@ static partial class Scenes
 	static void EvadeABall()
 	{
 		Floor();
-		GameObject ball = Engine.Asset(Build.Obj("Ball"));
+		GameObject ball = Build.Obj("Ball");
 		Build.Box<BoxCollider>(ball, new Vector3(0.6f, 0.6f, 0.6f), true);
 		ball.AddComponent<Minigame_01_Ball>().blobShadow = Build.Obj("Shadow", ball);
 		Engine.Asset(ball);
@@ -151,7 +151,7 @@ static partial class Scenes
 	static void CatchACoin()
 	{
 		Floor();
-		GameObject coin = Engine.Asset(Build.Obj("Coin"));
+		GameObject coin = Build.Obj("Coin");
 		Build.Box<BoxCollider>(coin, new Vector3(0.4f, 0.4f, 0.4f), true);
 		coin.AddComponent<Rigidbody>();
 		coin.AddComponent<Minigame_03_Waterdrop>().blobShadow = Build.Obj("Shadow", coin);

@@ -90,7 +90,7 @@ static partial class Scenes
 		spawner.o_01_gm = manager;
 
 		// The ball floats (no gravity here); its collider reaches down to the floor, where the pets push it.
-		GameObject ball = Engine.Asset(Build.Obj("Online_01_Ball"));
+		GameObject ball = Build.Obj("Online_01_Ball");
 		ball.AddComponent<Rigidbody>().useGravity = false;
 		Build.Box<BoxCollider>(ball, Vector3.one, false, new Vector3(0, -1, 0));
 		ball.AddComponent<PhotonView>();

@@ -44,7 +44,7 @@ static class Prefabs
 	// A piece of furniture: its tag, a collider, its price and usage speed (the better, the faster).
 	static GameObject Furniture(string name, string tag, int level, Vector3 size)
 	{
-		GameObject f = Engine.Asset(Build.Obj(name, null, Vector3.zero, tag));
+		GameObject f = Build.Obj(name, null, Vector3.zero, tag);
 		Build.Box<BoxCollider>(f, size, false, new Vector3(0, size.y / 2, 0));
 		FurnitureProps props = f.AddComponent<FurnitureProps>();
 		props.fPrice = level * 30;
@@ -94,7 +94,7 @@ static class Prefabs
 	// A pet's model: a skinned mesh with its body and face materials, and the slots for headwear and glasses.
 	public static GameObject Pet(string name, int animal)
 	{
-		GameObject pet = Engine.Asset(Build.Obj(name, null, Vector3.zero, "Player"));
+		GameObject pet = Build.Obj(name, null, Vector3.zero, "Player");
 		GameObject mesh = Build.Obj("Mesh", pet);
 		SkinnedMeshRenderer smr = mesh.AddComponent<SkinnedMeshRenderer>();
 		string a = Animals[animal];
