@@ -45,11 +45,11 @@ public class TownTests
 	{
 		Play.NewPet();
 		Play.Walk("Vertical", 3);
-		Play.Walk("Horizontal", -1);
-		Assert.Equal(new Vector3(-1, 0, -4), Play.Pet.transform.position);
+		Play.Walk("Horizontal", -24);
+		Assert.InRange(Vector3.Distance(new Vector3(-24, 0, -4), Play.Pet.transform.position), 0, 0.001f);
 		Play.Do("wait 3");
 		Vector3 camera = Camera.main.transform.position;
-		Assert.Equal(new Vector3(-1, 7, -10), new Vector3(Mathf.RoundToInt(camera.x), Mathf.RoundToInt(camera.y), Mathf.RoundToInt(camera.z)));
+		Assert.Equal(new Vector3(-24, 7, -10), new Vector3(Mathf.RoundToInt(camera.x), Mathf.RoundToInt(camera.y), Mathf.RoundToInt(camera.z)));
 	}
 
 	[Fact]

@@ -6,7 +6,7 @@ static partial class Scenes
 {
 	static void TownScene()
 	{
-		Build.Box<BoxCollider>(Build.Obj("Floor"), new Vector3(60, 1, 60), false, new Vector3(0, -0.5f, 0));
+		Build.Box<BoxCollider>(Build.Obj("Floor"), new Vector3(200, 1, 200), false, new Vector3(0, -0.5f, 0));
 
 		GameObject house = Build.Obj("House", null, new Vector3(0, 0, 3));
 		MeshRenderer walls = house.AddComponent<MeshRenderer>();

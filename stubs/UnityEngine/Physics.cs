@@ -63,29 +63,26 @@ namespace UnityEngine
 		{
 			float bottomBefore = Min.y;
 			transform.position += motion;
-			isGrounded = false;
-			foreach (Collider c in Physics.Colliders().ToArray())
-			{
-				if (c.isTrigger || c.transform.root == transform.root) continue;
-				bool above = bottomBefore >= c.Max.y - 0.001f;
-				if (motion.y < 0 && above && Overlaps(c, 0.0001f))
-				{
-					transform.position += new Vector3(0, c.Max.y - Min.y, 0);
-					isGrounded = true;
-				}
-				else if (Overlaps(c) && !(above && Math.Abs(Min.y - c.Max.y) < 0.001f))
+			Collider[] solid = Physics.Colliders().Where(c => !c.isTrigger && c.transform.root != transform.root).ToArray();
+			// it stands on the first top it crosses on the way down, or still stands over after a sideways move
+			Collider floor = solid.Where(c => motion.y <= 0 && bottomBefore >= c.Max.y - 0.001f && Min.y <= c.Max.y + 0.001f
+				&& Min.x < c.Max.x && c.Min.x < Max.x && Min.z < c.Max.z && c.Min.z < Max.z).OrderByDescending(c => c.Max.y).FirstOrDefault();
+			isGrounded = floor != null;
+			if (isGrounded) transform.position += new Vector3(0, floor.Max.y - Min.y, 0);
+			foreach (Collider c in solid)
+				if (Overlaps(c) && !(bottomBefore >= c.Max.y - 0.001f && Math.Abs(Min.y - c.Max.y) < 0.001f))
 				{
 					var hit = new ControllerColliderHit { collider = c, controller = this, moveDirection = motion.normalized, point = c.Center };
 					SendMessage("OnControllerColliderHit", hit);
 				}
-			}
 			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 		}
 
 		public bool SimpleMove(Vector3 speed)
 		{
-			fallSpeed = isGrounded ? 0 : fallSpeed - 9.81f * Time.deltaTime;
+			fallSpeed -= 9.81f * Time.deltaTime;
 			Move(new Vector3(speed.x * Time.deltaTime, fallSpeed * Time.deltaTime - 0.001f, speed.z * Time.deltaTime));
+			if (isGrounded) fallSpeed = 0;
 			return isGrounded;
 		}
 	}
