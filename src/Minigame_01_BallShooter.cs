@@ -42,6 +42,7 @@ public class Minigame_01_BallShooter : MonoBehaviour {
 		    mGUI.gLabels[14].text = intV[0].ToString();
 		    mGUI.gLabels[15].text = intV[2].ToString();
 		    mGUI.panels[4].SetActive(true);
+		    mGUI.endWindow = true;
 		    mGUI.panels[0].SetActive(false);
 		    mGUI.panels[1].SetActive(false);
 		    Time.timeScale = 0;

@@ -151,6 +151,10 @@ public class MinigameTests
 		var digits = GameObject.Find("DigitManager").GetComponent<Minigame_06_DigitManager>();
 		Play.Do("axis Horizontal 1", "wait 0.5", "axis Horizontal 0");
 		PlayUntilTheEnd();
+		// Escape does nothing on the end window: the game stays stopped behind it.
+		Play.Do("key Escape", "key Escape", "wait 2");
+		Assert.Equal(0, Time.timeScale);
+		Assert.DoesNotContain("QuitQuestion", Play.Look());
 		Assert.True(GameObject.FindGameObjectWithTag("Player").transform.position.y < -1);
 		Assert.True(digits.intV[1] >= 1);
 		Assert.Equal(digits.intV[1], PlayerPrefs.GetInt("MG6Best"));

@@ -55,6 +55,7 @@ public class Minigame_02_Bullseye : MonoBehaviour
 			mGUI.gLabels[15].text = intV[2].ToString();
 
 			mGUI.panels[4].SetActive(true);
+			mGUI.endWindow = true;
 			mGUI.panels[0].SetActive(false);
 			mGUI.panels[1].SetActive(false);
 
