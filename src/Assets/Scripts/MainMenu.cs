@@ -420,6 +420,9 @@ public class MainMenu : MonoBehaviour {
 			PlayerPrefs.SetInt ("FridgeNum", 0);
 			PlayerPrefs.SetInt ("BedNum", 0);
 			PlayerPrefs.SetInt ("ToiletNum", 0);
+			PlayerPrefs.SetInt ("HeadwearNum", 0);
+			PlayerPrefs.SetInt ("GlassesNum", 0);
+			PlayerPrefs.SetInt ("CostumeNum", 0);
 			PlayerPrefs.SetInt("NewGame", 1);
 			
 			Application.LoadLevelAsync ("03_PocketTown");
