@@ -41,9 +41,10 @@ public class PhotonView : Photon.MonoBehaviour
 		else Run(methodName, parameters);
 	}
 
+	// A client that has left runs no RPC, however it came: Disconnect drops what is not yet dispatched.
 	internal void Run(string methodName, object[] parameters)
 	{
-		if (destroyed) return;
+		if (destroyed || !PhotonNetwork.connected) return;
 		foreach (Component c in gameObject.GetComponents<Component>())
 			if (c is UnityEngine.MonoBehaviour mb && !mb.destroyed) Engine.Call(mb, methodName, parameters);
 	}
