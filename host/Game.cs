@@ -111,6 +111,8 @@ public static class Game
 			if (!go.activeInHierarchy) continue;
 			Text text = go.GetComponent<Text>();
 			if (text != null && text.enabled && text.text != "") s.AppendLine(go.name + ": " + Flat(text.text));
+			AudioSource audio = go.GetComponent<AudioSource>();
+			if (audio != null && audio.enabled && audio.isPlaying) s.AppendLine(go.name + ": " + audio.clip.name);
 			TextMesh mesh = go.GetComponent<TextMesh>();
 			if (mesh != null && mesh.text != "") s.AppendLine(go.name + ": " + Flat(mesh.text));
 			Image image = go.GetComponent<Image>();

@@ -11,8 +11,6 @@ public class OnlineTests
 		Assert.Equal("05_Online_" + n, Application.loadedLevelName);
 	}
 
-	static AudioSource Music { get { return GameObject.Find("GameManager").GetComponent<AudioSource>(); } }
-
 	[Fact]
 	public void RollingBallsThePetPushesItsBallOverItsLineAndWins()
 	{
@@ -20,9 +18,9 @@ public class OnlineTests
 		Assert.Contains("ConnectionStatus: Connecting", Play.Look());
 		Play.Do("wait 1");
 		Assert.Contains("ConnectionStatus: Connection established / Looking for opponents", Play.Look());
-		Assert.Equal("waiting", Music.clip.name);
+		Assert.Contains("Music: waiting", Play.Look());
 		Play.Do("opponent join");
-		Assert.Equal("gameplay", Music.clip.name);
+		Assert.Contains("Music: gameplay", Play.Look());
 		Assert.Contains("ReadyQuestion: Are you ready?", Play.Look());
 		Play.Do("click Online_01_GameManager.ConfirmGame", "opponent rpc ConfGame", "wait 4.5");
 		Assert.Contains("MatchTime", Play.Look());
@@ -53,9 +51,9 @@ public class OnlineTests
 		{
 			Play.Do("click Online_02_GameManager.MakeChoice 0", "opponent rpc Player2Choice " + (round == 1 ? 1 : 2), "wait 5.3");
 			string look = Play.Look();
-			Assert.Contains("EnemyChoice: image " + (round == 1 ? "Paper" : "Scissors"), look);
+			Assert.Contains("Player2Choice: image " + (round == 1 ? "Paper" : "Scissors"), look);
 			Assert.Contains(round == 1 ? "RoundResult: You Lose" : "RoundResult: You Won", look);
-			if (round < 8) Assert.Contains("MyHealth: 6\nEnemyHealth: " + (8 - round), look);
+			if (round < 8) Assert.Contains("Player1Health: 6\nPlayer2Health: " + (8 - round), look);
 			Play.Do("wait 0.7");
 		}
 		Assert.Contains("Result: You Won!", Play.Look());
@@ -66,7 +64,7 @@ public class OnlineTests
 		Play.Do("opponent host", "wait 1", "click Online_02_GameManager.ConfirmGame", "opponent rpc ConfGame", "opponent rpc StartGame",
 			"click Online_02_GameManager.MakeChoice 2", "opponent rpc Player1Choice 1", "opponent rpc DoChoice", "opponent rpc ShowResult", "wait 1.2");
 		Assert.Contains("RoundResult: You Won", Play.Look());
-		Assert.Contains("MyChoice: image Paper", Play.Look());
+		Assert.Contains("Player1Choice: image Paper", Play.Look());
 	}
 
 	[Fact]
@@ -88,9 +86,12 @@ public class OnlineTests
 		Play.Do("click Online_01_ShowConnectionStatus.CancelGame", "wait 0.5");
 		Assert.Equal("03_PocketTown", Application.loadedLevelName);
 
-		Play.Do("click GUIManager.OpenMenu", "click GUIManager.ShowOnLineMinigames", "click GUIManager.LaunchMinigame", "opponent host", "wait 9.5");
-		Assert.Equal("05_Online_0", Application.loadedLevelName);
-		Play.Do("wait 1.5");
+		Play.Do("click GUIManager.OpenMenu", "click GUIManager.ShowOnLineMinigames", "click GUIManager.ChooseOnLineMinigame 1", "click GUIManager.LaunchMinigame", "opponent host", "wait 9.5");
+		Assert.Equal("05_Online_1", Application.loadedLevelName);
+		Play.Do("wait 0.5");
+		Assert.Contains("LoadingLabel: Loading...", Play.Look());
+		Assert.DoesNotContain("Player2Choice", Play.Look());
+		Play.Do("wait 1");
 		Assert.Equal("03_PocketTown", Application.loadedLevelName);
 	}
 }

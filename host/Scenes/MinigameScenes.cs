@@ -34,7 +34,7 @@ static partial class Scenes
 		l[15] = Build.Label("ExpReward", p[4]);
 		l[17] = Build.Label("Warning", p[5] = Build.Panel("WarningPanel", canvas, false));
 		l[19] = Build.Label("LoadingLabel", p[6] = Build.Panel("LoadingPanel", canvas, false));
-		l[20] = Build.Label("Countdown", p[7] = Build.Panel("CountdownPanel", canvas));
+		l[20] = Build.Label("Countdown", p[7] = Build.Panel("CountdownPanel", canvas), "3");
 		if (choices)
 		{
 			p[8] = Build.Panel("ChoicePanel", canvas, false);

@@ -4,16 +4,17 @@ using UnityEngine.UI;
 
 static partial class Scenes
 {
-	// What both online games share: the game manager with its scene PhotonView and music, the camera.
+	// What both online games share: the game manager with its scene PhotonView, the looping music, the camera.
 	static T OnlineManager<T>() where T : MonoBehaviour, new()
 	{
 		GameObject camera = Build.Obj("Main Camera", null, new Vector3(0, 7, -10), "MainCamera");
 		camera.AddComponent<Camera>();
 		GameObject manager = Build.Obj("GameManager");
 		manager.AddComponent<PhotonView>();
-		manager.AddComponent<AudioSource>();
-		Build.Set(manager.AddComponent<T>(), "mm", manager.AddComponent<MusicManager>());
-		manager.GetComponent<MusicManager>().music = new[] { new AudioClip("waiting"), new AudioClip("gameplay") };
+		GameObject music = Build.Obj("Music");
+		music.AddComponent<AudioSource>().loop = true;
+		Build.Set(manager.AddComponent<T>(), "mm", music.AddComponent<MusicManager>());
+		music.GetComponent<MusicManager>().music = new[] { new AudioClip("waiting"), new AudioClip("gameplay") };
 		return manager.GetComponent<T>();
 	}
 
@@ -45,7 +46,7 @@ static partial class Scenes
 		status[1] = Build.Label("CancelLabel", p[0]);
 		p[1] = Build.Panel("GamePanel", canvas, false);
 		values[0] = Build.Label("MatchTime", p[1]);
-		values[1] = Build.Label("StartCountdown", p[1]);
+		values[1] = Build.Label("StartCountdown", canvas, "3");
 		p[2] = Build.Panel("ResultPanel", canvas, false);
 		status[2] = Build.Label("Result", p[2]);
 		status[3] = Build.Label("CoinsReward", p[2]);
@@ -112,14 +113,14 @@ static partial class Scenes
 		status[0] = Build.Label("ConnectionStatus", p[0]);
 		status[1] = Build.Label("CancelLabel", p[0]);
 		p[1] = Build.Panel("GamePanel", canvas, false);
-		values[1] = Build.Label("Countdown", p[1]);
-		values[2] = Build.Label("MyHealth", p[1]);
-		values[5] = Build.Label("EnemyHealth", p[1]);
+		values[1] = Build.Label("Countdown", canvas, "3");
+		values[2] = Build.Label("Player1Health", p[1]);
+		values[5] = Build.Label("Player2Health", p[1]);
 		p[2] = Build.Panel("ChoicePanel", canvas, false);
 		var toggles = new Toggle[3];
 		for (int i = 0; i < 3; i++) toggles[i] = Build.Obj("Choice" + i, p[2]).AddComponent<Toggle>();
-		Image enemyChoice = Build.Picture("EnemyChoice", p[3] = Build.Panel("EnemyChoicePanel", canvas, false));
-		Image myChoice = Build.Picture("MyChoice", p[4] = Build.Panel("MyChoicePanel", canvas, false));
+		Image player2Choice = Build.Picture("Player2Choice", p[3] = Build.Panel("EnemyChoicePanel", canvas, false));
+		Image player1Choice = Build.Picture("Player1Choice", p[4] = Build.Panel("MyChoicePanel", canvas, false));
 		values[3] = Build.Label("RoundResult", p[5] = Build.Panel("RoundResultPanel", canvas, false));
 		p[6] = Build.Panel("ResultPanel", canvas, false);
 		status[2] = Build.Label("Result", p[6]);
@@ -137,7 +138,7 @@ static partial class Scenes
 		gui.panels = p;
 		gui.valueText = values;
 		gui.connStatus = status;
-		gui.gImages = new[] { enemyChoice, myChoice };
+		gui.gImages = new[] { player2Choice, player1Choice };
 		gui.imageSpr = new[] { new Sprite("Rock"), new Sprite("Paper"), new Sprite("Scissors"), new Sprite("NoChoice") };
 		gui.toggleButtons = toggles;
 		gui.toggleGroup = p[2].AddComponent<ToggleGroup>();

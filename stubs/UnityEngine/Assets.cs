@@ -81,7 +81,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public void Play() { }
+		public bool loop;
+		// Clips have no length here: only a looping one is still heard after Play.
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = loop; }
 	}
 
 	public static class AudioListener

@@ -630,7 +630,7 @@ public class Online_02_GameManager : Photon.MonoBehaviour
         }
         if (confirmedTime <= 0)
         {
-            oGUI.panels[3].SetActive(true);
+            oGUI.panels[7].SetActive(true);
             PhotonNetwork.Disconnect();
         }
     }
