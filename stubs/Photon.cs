@@ -41,7 +41,7 @@ public class PhotonView : Photon.MonoBehaviour
 		else Run(methodName, parameters);
 	}
 
-	// A client that has left runs no RPC, however it came: Disconnect drops what is not yet dispatched.
+	// A client that has left runs no RPC, however it came, as PUN drops on Disconnect what it has not dispatched.
 	internal void Run(string methodName, object[] parameters)
 	{
 		if (destroyed || !PhotonNetwork.connected) return;

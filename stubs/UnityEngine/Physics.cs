@@ -20,10 +20,10 @@ namespace UnityEngine
 		internal Vector3 Min { get { return Center - size / 2; } }
 		internal Vector3 Max { get { return Center + size / 2; } }
 
-		internal bool Overlaps(Collider o, float margin = 0)
+		internal bool Overlaps(Collider o)
 		{
 			Vector3 a0 = Min, a1 = Max, b0 = o.Min, b1 = o.Max;
-			return a0.x < b1.x + margin && b0.x < a1.x + margin && a0.y < b1.y + margin && b0.y < a1.y + margin && a0.z < b1.z + margin && b0.z < a1.z + margin;
+			return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
 		}
 	}
 
