@@ -161,6 +161,22 @@ public class MinigameTests
 	}
 
 	[Fact]
+	public void APetWithoutACostumeIsSetUpInTheTownAndTheMinigames()
+	{
+		Play.NewPet();
+		PlayerPrefs.SetString("CostumeString", "");
+		Play.Do("click GUIManager.TutorialOk");
+		foreach (int n in new[] { 0, 1, 4, 5 })
+		{
+			Play.Do("click GUIManager.OpenMenu", "click GUIManager.ShowMinigames", "click GUIManager.ChooseMinigame " + n, "click GUIManager.LaunchMinigame", "wait 0.5");
+			Assert.Equal("04_Minigame_" + n, Application.loadedLevelName);
+			Assert.Contains("PlayerName: Tom", Play.Look());
+			Play.Do("click Minigame_0" + (n + 1) + "_GUI.GoHome", "wait 1");
+			Assert.Contains("PlayerName: Tom", Play.Look());
+		}
+	}
+
+	[Fact]
 	public void EscapePausesAndLowNeedsWarnBeforeTheStart()
 	{
 		Launch(0);

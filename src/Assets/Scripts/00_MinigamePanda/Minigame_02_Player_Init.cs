@@ -104,7 +104,7 @@ public class Minigame_02_Player_Init : MonoBehaviour
 		//changing textures
 		petTex[0] = Resources.Load(skinPath + skinString) as Texture2D;
 		petTex[1] = Resources.Load(eyePath + eyeString) as Texture2D;
-		petTex[2] = costProps.costume as Texture2D;
+		petTex[2] = costProps != null ? costProps.costume as Texture2D : null;
 		
 		playerMats = playerMesh.materials;
 		playerMats[1].SetTexture("_MainTex", (Texture)petTex[1]);

@@ -102,7 +102,7 @@ public class PlayerInit : MonoBehaviour {
 		/* Getting and setting the materials */
 		petTex[0] = Resources.Load(skinPath + skinString) as Texture2D;
 		petTex[1] = Resources.Load(eyePath + eyeString) as Texture2D;
-		petTex[2] = costProps.costume as Texture2D;
+		petTex[2] = costProps != null ? costProps.costume as Texture2D : null;
 
 		playerMats = playerMesh.materials;
 		playerMats[1].SetTexture("_MainTex", petTex[1]);

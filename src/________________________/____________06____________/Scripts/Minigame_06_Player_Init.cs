@@ -87,7 +87,7 @@ public class Minigame_06_Player_Init : MonoBehaviour
 		mGUI.minigameObject.styleMultiplier=styleM;
 		petTex[0]=Resources.Load(skinPath+skinString) as Texture2D;
 		petTex[1]=Resources.Load(eyePath+eyeString) as Texture2D;
-		petTex[2]=costProps.costume as Texture2D;
+		petTex[2]=costProps!=null ? costProps.costume as Texture2D : null;
 		playerMats=playerMesh.materials;
 		playerMats[1].SetTexture("_MainTex", petTex[1]);
 		playerMats[0].SetTexture("_MainTex", petTex[0]);
