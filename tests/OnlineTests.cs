@@ -3,10 +3,11 @@ using Xunit;
 
 public class OnlineTests
 {
-	// A new pet opens online minigame n from the town's menu and connects.
-	static void Launch(int n)
+	// A new pet opens online minigame n from the town's menu and connects; a costumeless one wears the third skin.
+	static void Launch(int n, bool costumeless = false)
 	{
 		Play.NewPet();
+		if (costumeless) { PlayerPrefs.SetString("CostumeString", ""); PlayerPrefs.SetString("SkinString", "animal_ch_bear_body_2"); }
 		Play.Do("click GUIManager.TutorialOk", "click GUIManager.OpenMenu", "click GUIManager.ShowOnLineMinigames", "click GUIManager.ChooseOnLineMinigame " + n, "click GUIManager.LaunchMinigame");
 		Assert.Equal("05_Online_" + n, Application.loadedLevelName);
 	}
@@ -39,6 +40,11 @@ public class OnlineTests
 		Assert.Contains("Result: You lose :(", Play.Look());
 		Play.Do("wait 0.5", "click Online_01_ShowConnectionStatus.CancelGame", "wait 0.5");
 		Assert.Equal("03_PocketTown", Application.loadedLevelName);
+
+		Launch(0);
+		Play.Do("wait 1", "opponent join", "click Online_01_GameManager.ConfirmGame", "opponent rpc ConfGame", "wait 4.5",
+			"opponent rpc ScoreUpd 1", "opponent rpc ScoreUpd 0", "opponent rpc FGame", "wait 0.5");
+		Assert.Contains("Result: The game ended in a draw", Play.Look());
 	}
 
 	[Fact]
@@ -65,6 +71,14 @@ public class OnlineTests
 			"click Online_02_GameManager.MakeChoice 2", "opponent rpc Player1Choice 1", "opponent rpc DoChoice", "opponent rpc ShowResult", "wait 1.2");
 		Assert.Contains("RoundResult: You Won", Play.Look());
 		Assert.Contains("Player1Choice: image Paper", Play.Look());
+
+		// Without a costume the pet still wears its skin; nobody choosing, both reach 0 health together: one draw.
+		Launch(1, costumeless: true);
+		Play.Do("wait 1", "opponent join", "click Online_02_GameManager.ConfirmGame", "opponent rpc ConfGame");
+		var pet = GameObject.FindGameObjectWithTag("Player").GetComponent<Online_02_PlayerInit>();
+		Assert.Equal("animal_ch_bear_body_2", pet.playerMesh.materials[0].GetTexture("_MainTex").name);
+		Play.Do("wait 50");
+		Assert.Contains("Result: The game ended in a draw", Play.Look());
 	}
 
 	[Fact]

@@ -232,7 +232,7 @@ public class Online_02_GameManager : Photon.MonoBehaviour
 
             if(PhotonNetwork.connectionState == ConnectionState.Disconnected)
             {
-                StopCoroutine("TimerCounter");
+                StopCoroutine("CooldownCounter");
             }
 
             coinsReward = PlayerPrefs.GetInt("MyMoney") + Mathf.RoundToInt(sm * (30f / 3f));
@@ -597,12 +597,12 @@ public class Online_02_GameManager : Photon.MonoBehaviour
         {
             oGUI.valueText[2].text = player1health.ToString();
             oGUI.valueText[5].text = player2health.ToString();
-            if (player1health == 0)
+            if (player1health == 0 && player2health > 0)
             {
                 ScoreUpdate(1);
                 FinishGame();
             }
-            if (player2health == 0)
+            if (player2health == 0 && player1health > 0)
             {
                 ScoreUpdate(0);
                 FinishGame();

@@ -60,6 +60,7 @@ public class Online_02_PlayerInit : Photon.MonoBehaviour
         Time.timeScale = 1f;
 
         myMoney = PlayerPrefs.GetInt("MyMoney");
+        pLVL = PlayerPrefs.GetInt("PlayerLVL");
         curExp = Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp"));
         nextExp = PlayerPrefs.GetFloat("NextExp");
 
@@ -141,21 +142,22 @@ public class Online_02_PlayerInit : Photon.MonoBehaviour
             styleM += itemProps.itemSM;
         }
 
+        CostumeProps costumeProps = null;
         if (wearableObjects[2] != null)
         {
             costumes = Instantiate(wearableObjects[2], transform.position, transform.rotation) as GameObject;
             costumes.transform.parent = transform;
-            CostumeProps costumeProps = costumes.GetComponent<CostumeProps>();
+            costumeProps = costumes.GetComponent<CostumeProps>();
             styleM += costumeProps.itemSM;
-            petTex[0] = Resources.Load(skinPath + sString) as Texture2D;
-            petTex[1] = Resources.Load(eyePath + eString) as Texture2D;
-            petTex[2] = costumeProps.costume as Texture2D;
-            playerMats = playerMesh.materials;
-            playerMats[1].SetTexture("_MainTex", petTex[1]);
-            playerMats[0].SetTexture("_MainTex", petTex[0]);
-            playerMats[0].SetTexture("_DecalTex", petTex[2]);
-            playerMesh.materials = playerMats;
         }
+        petTex[0] = Resources.Load(skinPath + sString) as Texture2D;
+        petTex[1] = Resources.Load(eyePath + eString) as Texture2D;
+        petTex[2] = costumeProps != null ? costumeProps.costume as Texture2D : null;
+        playerMats = playerMesh.materials;
+        playerMats[1].SetTexture("_MainTex", petTex[1]);
+        playerMats[0].SetTexture("_MainTex", petTex[0]);
+        playerMats[0].SetTexture("_DecalTex", petTex[2]);
+        playerMesh.materials = playerMats;
 
         playerNameText.text = pName + LManager.onlineLabels[3] + lvl + "\n" + gName;
     }

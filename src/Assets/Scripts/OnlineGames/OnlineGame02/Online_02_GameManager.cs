@@ -143,6 +143,20 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 				PlayerPrefs.SetFloat("CurExp", (float)this.expReward);
 			}
 		}
+		else
+		{
+			this.oGUI.panels[2].SetActive(true);
+			this.oGUI.panels[1].SetActive(false);
+			this.oGUI.connStatus[2].text = LManager.onlineLabels[9];
+			this.oGUI.connStatus[3].text = Mathf.RoundToInt(this.sm * 30f / 3f).ToString();
+			this.oGUI.connStatus[4].text = Mathf.RoundToInt(this.sm * 20f).ToString();
+			this.isGameFinished = true;
+			this.isGameStarted = false;
+			this.coinsReward = PlayerPrefs.GetInt("MyMoney") + Mathf.RoundToInt(this.sm * 30f / 3f);
+			this.expReward = Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp")) + Mathf.RoundToInt(this.sm * 20f);
+			PlayerPrefs.SetInt("MyMoney", this.coinsReward);
+			PlayerPrefs.SetFloat("CurExp", (float)this.expReward);
+		}
 		PlayerPrefs.SetInt("InterstitialCounter", 7);
 		PhotonNetwork.Disconnect();
 	}

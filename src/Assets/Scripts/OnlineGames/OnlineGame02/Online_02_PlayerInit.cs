@@ -74,6 +74,7 @@ public class Online_01_PlayerInit : Photon.MonoBehaviour {
 	{
 		Time.timeScale = 1f;
 		this.myMoney = PlayerPrefs.GetInt("MyMoney");
+		this.pLVL = PlayerPrefs.GetInt("PlayerLVL");
 		this.curExp = Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp"));
 		this.nextExp = PlayerPrefs.GetFloat("NextExp");
 		this.foodParam = PlayerPrefs.GetFloat("FoodParam");
@@ -155,21 +156,22 @@ public class Online_01_PlayerInit : Photon.MonoBehaviour {
 			ItemProps component2 = this.glasses.GetComponent<ItemProps>();
 			this.styleM += component2.itemSM;
 		}
+		CostumeProps component3 = null;
 		if (this.wearableObjects[2] != null)
 		{
 			this.costumes = (UnityEngine.Object.Instantiate(this.wearableObjects[2], base.transform.position, base.transform.rotation) as GameObject);
 			this.costumes.transform.parent = base.transform;
-			CostumeProps component3 = this.costumes.GetComponent<CostumeProps>();
+			component3 = this.costumes.GetComponent<CostumeProps>();
 			this.styleM += component3.itemSM;
-			this.petTex[0] = (Resources.Load(this.skinPath + sString) as Texture2D);
-			this.petTex[1] = (Resources.Load(this.eyePath + eString) as Texture2D);
-			this.petTex[2] = (component3.costume as Texture2D);
-			this.playerMats = this.playerMesh.materials;
-			this.playerMats[1].SetTexture("_MainTex", this.petTex[1]);
-			this.playerMats[0].SetTexture("_MainTex", this.petTex[0]);
-			this.playerMats[0].SetTexture("_DecalTex", this.petTex[2]);
-			this.playerMesh.materials = this.playerMats;
 		}
+		this.petTex[0] = (Resources.Load(this.skinPath + sString) as Texture2D);
+		this.petTex[1] = (Resources.Load(this.eyePath + eString) as Texture2D);
+		this.petTex[2] = (component3 != null ? component3.costume as Texture2D : null);
+		this.playerMats = this.playerMesh.materials;
+		this.playerMats[1].SetTexture("_MainTex", this.petTex[1]);
+		this.playerMats[0].SetTexture("_MainTex", this.petTex[0]);
+		this.playerMats[0].SetTexture("_DecalTex", this.petTex[2]);
+		this.playerMesh.materials = this.playerMats;
 		this.playerNameText.text = pName + LManager.onlineLabels[3] + lvl + "\n" + gName;
 	}
 
