@@ -22,12 +22,12 @@ public class Online_01_GUI_Manager : MonoBehaviour
 		{
 			if(!exitRequest)
 			{
-				QuitNo();
+				AskQuit();
 				exitRequest=true;
 			}
 			else if(exitRequest)
 			{
-				AskQuit();
+				QuitNo();
 				exitRequest=false;
 			}
 		}

@@ -38,12 +38,12 @@ public class Online_02_GUI_Manager : MonoBehaviour {
 		{
 			if (!this.exitRequest)
 			{
-				this.QuitNo();
+				this.AskQuit();
 				this.exitRequest = true;
 			}
 			else if (this.exitRequest)
 			{
-				this.AskQuit();
+				this.QuitNo();
 				this.exitRequest = false;
 			}
 		}
