@@ -121,7 +121,7 @@ public class MainMenu : MonoBehaviour {
 	void Update(){
 
 		if (Input.GetKeyDown (KeyCode.Escape)) {
-			if(menuSection == 0 && saveWindow == false){
+			if(menuSection == 0 && saveWindow == false && !sections [4].activeSelf){
 				saveWindow = true;
 				sections[0].SetActive(false);
 				sections [3].SetActive (true);
@@ -134,6 +134,7 @@ public class MainMenu : MonoBehaviour {
 
 				sections [0].SetActive (true);
 				sections [1].SetActive (false);
+				sections [5].SetActive (false);
 
 				Destroy(curModel);
 				if(playerClone != null){
@@ -440,11 +441,11 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	public void TakeDailyReward(){
-		dailyCoins = PlayerPrefs.GetInt ("MyMoney") + dailyCoins;
-		dailyExp = PlayerPrefs.GetFloat("CurExp") + dailyExp;
+		int coins = PlayerPrefs.GetInt ("MyMoney") + dailyCoins;
+		float exp = PlayerPrefs.GetFloat("CurExp") + dailyExp;
 
-		PlayerPrefs.SetInt ("MyMoney", dailyCoins);
-		PlayerPrefs.SetFloat("CurExp", dailyExp);
+		PlayerPrefs.SetInt ("MyMoney", coins);
+		PlayerPrefs.SetFloat("CurExp", exp);
 		PlayerPrefs.SetInt ("DailyReward", 1);
 
 		sections [4].SetActive (false);
@@ -516,13 +517,13 @@ public class MainMenu : MonoBehaviour {
 		Application.Quit ();
 	}
 
-	void ApplicationOnPause(bool pause){
-		if (pause) {
-			dailyCoins = PlayerPrefs.GetInt ("Coins") + dailyCoins;
-			dailyExp = PlayerPrefs.GetFloat("CurExp") + dailyExp;
+	void OnApplicationPause(bool pause){
+		if (pause && sections [4].activeSelf) {
+			int coins = PlayerPrefs.GetInt ("MyMoney") + dailyCoins;
+			float exp = PlayerPrefs.GetFloat("CurExp") + dailyExp;
 
-			PlayerPrefs.SetFloat("CurExp", dailyExp);
-			PlayerPrefs.SetInt ("Coins", dailyCoins);
+			PlayerPrefs.SetFloat("CurExp", exp);
+			PlayerPrefs.SetInt ("MyMoney", coins);
 			PlayerPrefs.SetInt ("DailyReward", 1);
 			
 			sections [4].SetActive (false);
