@@ -74,7 +74,7 @@ public static class Game
 		string[] parts = target.Split('.');
 		MonoBehaviour script = Engine.SceneObjects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>())
 			.Where(b => b.GetType().Name == parts[0]).OrderBy(b => b.enabled ? 0 : 1).FirstOrDefault();
-		MethodInfo method = script?.GetType().GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance);
+		MethodInfo method = parts.Length < 2 ? null : script?.GetType().GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance);
 		if (method == null) { Console.WriteLine("Nothing to click: " + target); return; }
 		ParameterInfo[] ps = method.GetParameters();
 		try { method.Invoke(script, ps.Length == 0 ? new object[0] : new[] { Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) }); }
