@@ -34,7 +34,7 @@ public class GUIManager : MonoBehaviour {
 	private int spGameNum;
 	private int mpGameNum;
 	
-	private int interstitalLoader;
+	private int interstitialCounter;
 	
 	private void Start() {
 		firstLaunch = PlayerPrefs.GetInt("FirstLaunch");
@@ -86,8 +86,8 @@ public class GUIManager : MonoBehaviour {
 				StartCoroutine("ShowAdsAgain", 1f); // To wait for Singleton
 			}
 			
-			interstitalLoader = PlayerPrefs.GetInt("InterstitialCounter");
-			if(interstitalLoader >= 5)
+			interstitialCounter = PlayerPrefs.GetInt("InterstitialCounter");
+			if(interstitialCounter >= 5)
 				GoogleMobileAd.LoadInterstitialAd(); //initial loading
 		}
 	}

@@ -110,9 +110,9 @@ public class Minigame_03_DropSpawner : MonoBehaviour {
 		intV[1] ++;
 		intV[2] += Mathf.RoundToInt(styleMultiplier * 1);
 		endGameCounter += 3;
-		mGUI.gLabels[5].text = Mathf.RoundToInt((float)intV[0]).ToString();
-		mGUI.gLabels[6].text = Mathf.RoundToInt((float)intV[1]).ToString();
-		mGUI.gLabels[7].text = Mathf.RoundToInt((float)intV[2]).ToString();
+		mGUI.gLabels[5].text = Mathf.RoundToInt(intV[0]).ToString();
+		mGUI.gLabels[6].text = Mathf.RoundToInt(intV[1]).ToString();
+		mGUI.gLabels[7].text = Mathf.RoundToInt(intV[2]).ToString();
 		mGUI.gLabels[8].text = Mathf.RoundToInt(endGameCounter).ToString();
 	}
 }

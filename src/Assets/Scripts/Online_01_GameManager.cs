@@ -95,7 +95,7 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 				this.coinsReward = PlayerPrefs.GetInt("MyMoney") + Mathf.RoundToInt(this.sm * 40f / 3f);
 				this.expReward = Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp")) + Mathf.RoundToInt(this.sm * 30f);
 				PlayerPrefs.SetInt("MyMoney", this.coinsReward);
-				PlayerPrefs.SetFloat("CurExp", (float)this.expReward);
+				PlayerPrefs.SetFloat("CurExp", this.expReward);
 			}
 			else
 			{
@@ -109,7 +109,7 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 				this.coinsReward = PlayerPrefs.GetInt("MyMoney") + Mathf.RoundToInt(this.sm * 20f / 3f);
 				this.expReward = Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp")) + Mathf.RoundToInt(this.sm * 10f);
 				PlayerPrefs.SetInt("MyMoney", this.coinsReward);
-				PlayerPrefs.SetFloat("CurExp", (float)this.expReward);
+				PlayerPrefs.SetFloat("CurExp", this.expReward);
 			}
 		}
 		else if (this.player1score < this.player2score)
@@ -126,7 +126,7 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 				this.coinsReward = PlayerPrefs.GetInt("MyMoney") + Mathf.RoundToInt(this.sm * 20f / 3f);
 				this.expReward = Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp")) + Mathf.RoundToInt(this.sm * 10f);
 				PlayerPrefs.SetInt("MyMoney", this.coinsReward);
-				PlayerPrefs.SetFloat("CurExp", (float)this.expReward);
+				PlayerPrefs.SetFloat("CurExp", this.expReward);
 			}
 			else
 			{
@@ -140,7 +140,7 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 				this.coinsReward = PlayerPrefs.GetInt("MyMoney") + Mathf.RoundToInt(this.sm * 40f / 3f);
 				this.expReward = Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp")) + Mathf.RoundToInt(this.sm * 30f);
 				PlayerPrefs.SetInt("MyMoney", this.coinsReward);
-				PlayerPrefs.SetFloat("CurExp", (float)this.expReward);
+				PlayerPrefs.SetFloat("CurExp", this.expReward);
 			}
 		}
 		else
@@ -155,7 +155,7 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 			this.coinsReward = PlayerPrefs.GetInt("MyMoney") + Mathf.RoundToInt(this.sm * 30f / 3f);
 			this.expReward = Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp")) + Mathf.RoundToInt(this.sm * 20f);
 			PlayerPrefs.SetInt("MyMoney", this.coinsReward);
-			PlayerPrefs.SetFloat("CurExp", (float)this.expReward);
+			PlayerPrefs.SetFloat("CurExp", this.expReward);
 		}
 		PlayerPrefs.SetInt("InterstitialCounter", 7);
 		PhotonNetwork.Disconnect();
@@ -163,34 +163,25 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 
 	public void ScoreUpdate(int pNum)
 	{
-		this.photonView.RPC("ScoreUpd", PhotonTargets.AllViaServer, new object[]
-		{
-			pNum
-		});
+		this.photonView.RPC("ScoreUpd", PhotonTargets.AllViaServer, pNum);
 	}
 
 	public void TimeUpdate(float mTime)
 	{
 		if (PhotonNetwork.connectionState == ConnectionState.Connected)
 		{
-			this.photonView.RPC("TimeUpd", PhotonTargets.AllViaServer, new object[]
-			{
-				mTime
-			});
+			this.photonView.RPC("TimeUpd", PhotonTargets.AllViaServer, mTime);
 		}
 	}
 
 	public void StartTimeUpdate(float sTime)
 	{
-		this.photonView.RPC("StartTimeUpd", PhotonTargets.AllViaServer, new object[]
-		{
-			sTime
-		});
+		this.photonView.RPC("StartTimeUpd", PhotonTargets.AllViaServer, sTime);
 	}
 
 	public void FinishGame()
 	{
-		this.photonView.RPC("FGame", PhotonTargets.AllViaServer, new object[0]);
+		this.photonView.RPC("FGame", PhotonTargets.AllViaServer);
 		if (PhotonNetwork.connectionState == ConnectionState.Disconnected)
 		{
 			base.StopCoroutine("TimerCounter");
@@ -217,7 +208,7 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 			this.coinsReward = PlayerPrefs.GetInt("MyMoney") + Mathf.RoundToInt(this.sm * 30f / 3f);
 			this.expReward = Mathf.RoundToInt(PlayerPrefs.GetFloat("CurExp")) + Mathf.RoundToInt(this.sm * 20f);
 			PlayerPrefs.SetInt("MyMoney", this.coinsReward);
-			PlayerPrefs.SetFloat("CurExp", (float)this.expReward);
+			PlayerPrefs.SetFloat("CurExp", this.expReward);
 		}
 		if (PhotonNetwork.playerList.Length == 2)
 		{
@@ -255,7 +246,7 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 	{
 		this.oGUI.panels[6].SetActive(false);
 		this.oGUI.panels[7].SetActive(false);
-		this.photonView.RPC("ConfGame", PhotonTargets.All, new object[0]);
+		this.photonView.RPC("ConfGame", PhotonTargets.All);
 	}
 
 	private void StartGame()
@@ -285,7 +276,6 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 			this.oGUI.panels[3].SetActive(true);
 			PhotonNetwork.Disconnect();
 		}
-		yield break;
 	}
 
 	private IEnumerator StartCounter(float waitTime)
@@ -294,7 +284,6 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 		this.startTime--;
 		this.StartTimeUpdate(this.startTime);
 		base.StartCoroutine("StartCounter", 1f);
-		yield break;
 	}
 
 	private IEnumerator TimerCounter(float waitTime)
@@ -306,14 +295,12 @@ public class Online_01_GameManager : Photon.MonoBehaviour {
 		}
 		this.TimeUpdate(this.matchT);
 		base.StartCoroutine("TimerCounter", 1f);
-		yield break;
 	}
 
 	private IEnumerator StartNewGame(float waitTime)
 	{
 		yield return new WaitForSeconds(waitTime);
 		this.StartGame();
-		yield break;
 	}
 
 	private void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)

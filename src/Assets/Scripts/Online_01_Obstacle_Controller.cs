@@ -18,8 +18,7 @@ public class Online_01_Obstacle_Controller : MonoBehaviour {
 
 	private void Move()
 	{
-		float num = Vector3.Distance(base.transform.position, this.waypoints[this.curWaypoint]);
-		if (num <= 0.2f)
+		if (Vector3.Distance(base.transform.position, this.waypoints[this.curWaypoint]) <= 0.2f)
 		{
 			this.curWaypoint++;
 			if (this.curWaypoint >= 4)

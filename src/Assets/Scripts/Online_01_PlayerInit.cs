@@ -110,8 +110,8 @@ public class Online_01_PlayerInit : Photon.MonoBehaviour {
 			this.costumeString = PlayerPrefs.GetString("CostumeString");
 			this.glassesString = PlayerPrefs.GetString("GlassesString");
 			this.headwearString = PlayerPrefs.GetString("HeadwearString");
-			string @string = PlayerPrefs.GetString("PlayerName");
-			string string2 = PlayerPrefs.GetString("GuildName");
+			string pName = PlayerPrefs.GetString("PlayerName");
+			string gName = PlayerPrefs.GetString("GuildName");
 			this.pLVL = PlayerPrefs.GetInt("PlayerLVL");
 			object[] parameters = new object[]
 			{
@@ -120,12 +120,12 @@ public class Online_01_PlayerInit : Photon.MonoBehaviour {
 				this.costumeString,
 				this.skinString,
 				this.eyeString,
-				@string,
-				string2,
+				pName,
+				gName,
 				this.pLVL
 			};
 			base.photonView.RPC("SetChar", PhotonTargets.AllBuffered, parameters);
-			PhotonNetwork.playerName = @string;
+			PhotonNetwork.playerName = pName;
 			this.oGM.sm = this.styleM;
 		}
 	}
@@ -146,27 +146,27 @@ public class Online_01_PlayerInit : Photon.MonoBehaviour {
 		{
 			this.headwear = (UnityEngine.Object.Instantiate(this.wearableObjects[0], this.headwearSlot.position, this.headwearSlot.rotation) as GameObject);
 			this.headwear.transform.parent = this.headwearSlot;
-			ItemProps component = this.headwear.GetComponent<ItemProps>();
-			this.styleM += component.itemSM;
+			ItemProps itemProps = this.headwear.GetComponent<ItemProps>();
+			this.styleM += itemProps.itemSM;
 		}
 		if (this.wearableObjects[1] != null)
 		{
 			this.glasses = (UnityEngine.Object.Instantiate(this.wearableObjects[1], this.glassesSlot.position, this.glassesSlot.rotation) as GameObject);
 			this.glasses.transform.parent = this.glassesSlot;
-			ItemProps component2 = this.glasses.GetComponent<ItemProps>();
-			this.styleM += component2.itemSM;
+			ItemProps itemProps = this.glasses.GetComponent<ItemProps>();
+			this.styleM += itemProps.itemSM;
 		}
-		CostumeProps component3 = null;
+		CostumeProps costumeProps = null;
 		if (this.wearableObjects[2] != null)
 		{
 			this.costumes = (UnityEngine.Object.Instantiate(this.wearableObjects[2], base.transform.position, base.transform.rotation) as GameObject);
 			this.costumes.transform.parent = base.transform;
-			component3 = this.costumes.GetComponent<CostumeProps>();
-			this.styleM += component3.itemSM;
+			costumeProps = this.costumes.GetComponent<CostumeProps>();
+			this.styleM += costumeProps.itemSM;
 		}
 		this.petTex[0] = (Resources.Load(this.skinPath + sString) as Texture2D);
 		this.petTex[1] = (Resources.Load(this.eyePath + eString) as Texture2D);
-		this.petTex[2] = (component3 != null ? component3.costume as Texture2D : null);
+		this.petTex[2] = (costumeProps != null ? costumeProps.costume as Texture2D : null);
 		this.playerMats = this.playerMesh.materials;
 		this.playerMats[1].SetTexture("_MainTex", this.petTex[1]);
 		this.playerMats[0].SetTexture("_MainTex", this.petTex[0]);

@@ -80,18 +80,17 @@ public class Online_01_ShowConnectionStatus : MonoBehaviour
 
 	private string GetTime()
 	{
-		string result = Mathf.FloorToInt(Time.timeSinceLevelLoad).ToString();
-		return result;
+		return Mathf.FloorToInt(Time.timeSinceLevelLoad).ToString();
 	}
 
 	private string GetConnectingDots()
 	{
-		string text = string.Empty;
-		int num = Mathf.FloorToInt(Time.timeSinceLevelLoad * 3.0f % 4.0f);
-		for (int i = 0; i < num; i++)
+		string dots = string.Empty;
+		int dotCount = Mathf.FloorToInt(Time.timeSinceLevelLoad * 3.0f % 4.0f);
+		for (int i = 0; i < dotCount; i++)
 		{
-			text += ".";
+			dots += ".";
 		}
-		return text;
+		return dots;
 	}
 }

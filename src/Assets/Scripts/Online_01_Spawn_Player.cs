@@ -20,23 +20,23 @@ public class Online_01_Spawn_Player : MonoBehaviour {
 		if (PhotonNetwork.isMasterClient)
 		{
 			this.position = new Vector3(-5f, 1f, -4f);
-			GameObject gameObject = PhotonNetwork.Instantiate("OnlineGames/OnlineGame01/" + PlayerPrefs.GetString("CharacterName") + "_Online_01", this.position, Quaternion.identity, 0);
-			gameObject.AddComponent<Online_01_PlayerController>();
-			this.oPI = gameObject.GetComponent<Online_01_PlayerInit>();
+			GameObject player = PhotonNetwork.Instantiate("OnlineGames/OnlineGame01/" + PlayerPrefs.GetString("CharacterName") + "_Online_01", this.position, Quaternion.identity, 0);
+			player.AddComponent<Online_01_PlayerController>();
+			this.oPI = player.GetComponent<Online_01_PlayerInit>();
 			this.oPI.oGM = this.o_01_gm;
-			gameObject.SendMessage("SetupCharacter");
-			Camera.main.SendMessage("SetCamera", gameObject);
+			player.SendMessage("SetupCharacter");
+			Camera.main.SendMessage("SetCamera", player);
 			this.o_caj_01.opi = this.oPI;
 		}
 		else
 		{
 			this.position = new Vector3(5f, 1f, -4f);
-			GameObject gameObject2 = PhotonNetwork.Instantiate("OnlineGames/OnlineGame01/" + PlayerPrefs.GetString("CharacterName") + "_Online_01", this.position, Quaternion.identity, 0);
-			gameObject2.AddComponent<Online_01_PlayerController>();
-			this.oPI = gameObject2.GetComponent<Online_01_PlayerInit>();
+			GameObject player = PhotonNetwork.Instantiate("OnlineGames/OnlineGame01/" + PlayerPrefs.GetString("CharacterName") + "_Online_01", this.position, Quaternion.identity, 0);
+			player.AddComponent<Online_01_PlayerController>();
+			this.oPI = player.GetComponent<Online_01_PlayerInit>();
 			this.oPI.oGM = this.o_01_gm;
-			gameObject2.SendMessage("SetupCharacter");
-			Camera.main.SendMessage("SetCamera", gameObject2);
+			player.SendMessage("SetupCharacter");
+			Camera.main.SendMessage("SetCamera", player);
 			this.o_caj_01.opi = this.oPI;
 		}
 		StanAdmobAgent.HideBanner();

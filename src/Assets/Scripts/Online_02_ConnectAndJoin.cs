@@ -31,7 +31,7 @@ public class Online_02_ConnectAndJoin : Photon.MonoBehaviour
 		if (this.ConnectInUpdate && this.AutoConnect && !PhotonNetwork.connected)
 		{
 			this.ConnectInUpdate = false;
-			PhotonNetwork.ConnectUsingSettings("" + this.gameVersionF + "." + this.gameVersionA + "." + this.gameMode);
+			PhotonNetwork.ConnectUsingSettings(this.gameVersionF + "." + this.gameVersionA + "." + this.gameMode);
 		}
 	}
 

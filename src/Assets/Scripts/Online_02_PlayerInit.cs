@@ -104,8 +104,8 @@ public class Online_02_PlayerInit : Photon.MonoBehaviour
 
             pLVL = PlayerPrefs.GetInt("PlayerLVL");
 
-            object[] skinEyeOutfitPNameGName = new object[8] { headwearString, glassesString, costumeString, skinString, eyeString, pName, gName, pLVL };
-            photonView.RPC("SetChar", PhotonTargets.AllBuffered, skinEyeOutfitPNameGName);
+            object[] parameters = new object[8] { headwearString, glassesString, costumeString, skinString, eyeString, pName, gName, pLVL };
+            photonView.RPC("SetChar", PhotonTargets.AllBuffered, parameters);
 
             PhotonNetwork.playerName = pName;
             oGM.sm = styleM;

@@ -72,22 +72,19 @@ public class Online_02_ShowConnectionStatus : MonoBehaviour {
 	} // End of cancel game method
 
 	private string GetTime() {
-		string _rTimeString = string.Empty;
-		_rTimeString = Mathf.FloorToInt(Time.timeSinceLevelLoad).ToString();
-
-		return _rTimeString;
+		return Mathf.FloorToInt(Time.timeSinceLevelLoad).ToString();
 	} // End of time calculating
 
 	private string GetConnectingDots() {
-		string _rString = string.Empty;
+		string dots = string.Empty;
 
-		int _dots = Mathf.FloorToInt((Time.timeSinceLevelLoad * 3) % 4);
+		int dotCount = Mathf.FloorToInt((Time.timeSinceLevelLoad * 3) % 4);
 
-		for (int i = 0; i < _dots; i++) {
-			_rString += ".";
+		for (int i = 0; i < dotCount; i++) {
+			dots += ".";
 		}
 
-		return _rString;
+		return dots;
 	} // End of connection dots
 
 }

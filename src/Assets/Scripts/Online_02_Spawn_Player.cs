@@ -17,31 +17,31 @@ public class Online_02_Spawn_Player : MonoBehaviour {
 		if (PhotonNetwork.isMasterClient) {
 			position = new Vector3(-1.25f, 1f, 0f);
 
-			GameObject _pTemp1 = PhotonNetwork.Instantiate("OnlineGames/OnlineGame02/"+ PlayerPrefs.GetString("CharacterName") +"_Online_02", 
-				position, Quaternion.Euler(0f, 90f, 0f), 0) as GameObject;
+			GameObject player = PhotonNetwork.Instantiate("OnlineGames/OnlineGame02/"+ PlayerPrefs.GetString("CharacterName") +"_Online_02", 
+				position, Quaternion.Euler(0f, 90f, 0f), 0);
 
-			_pTemp1.AddComponent<Online_02_PlayerController>();
+			player.AddComponent<Online_02_PlayerController>();
 
-			oPI = _pTemp1.GetComponent<Online_02_PlayerInit>();
+			oPI = player.GetComponent<Online_02_PlayerInit>();
 			oPI.oGM = o_02_gm;
-			o_02_gm.onlinePlayerOne = _pTemp1;
+			o_02_gm.onlinePlayerOne = player;
 
-			_pTemp1.SendMessage("SetupCharacter");
+			player.SendMessage("SetupCharacter");
 			o_caj_02.opi = this.oPI;
 		} // ENd of is master client
 
 		else {
 			position = new Vector3(1.25f, 1f, 0f);
 
-			GameObject _pTemp2 = PhotonNetwork.Instantiate("OnlineGames/OnlineGame02/"+ PlayerPrefs.GetString("CharacterName") +"_Online_02", 
-				position, Quaternion.Euler(0f, 270f, 0f), 0) as GameObject;
+			GameObject player = PhotonNetwork.Instantiate("OnlineGames/OnlineGame02/"+ PlayerPrefs.GetString("CharacterName") +"_Online_02", 
+				position, Quaternion.Euler(0f, 270f, 0f), 0);
 			
-			_pTemp2.AddComponent<Online_02_PlayerController>();
+			player.AddComponent<Online_02_PlayerController>();
 
-			oPI = _pTemp2.GetComponent<Online_02_PlayerInit>();
+			oPI = player.GetComponent<Online_02_PlayerInit>();
 			oPI.oGM = o_02_gm;
-			o_02_gm.onlinePlayerTwo = _pTemp2;
-			_pTemp2.SendMessage("SetupCharacter");
+			o_02_gm.onlinePlayerTwo = player;
+			player.SendMessage("SetupCharacter");
 			o_caj_02.opi = this.oPI;
 		} // End of else
 

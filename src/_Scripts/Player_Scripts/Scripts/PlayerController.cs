@@ -20,7 +20,7 @@ public class PlayerController : MonoBehaviour {
 	private Toilet myToilet;
 	private Bed myBed;
 	private float moveSpeed;
-	private Wardrobe wrdrb;
+	private Wardrobe wardrobe;
 
 	void Start () {
 		// Getting components
@@ -235,11 +235,11 @@ public class PlayerController : MonoBehaviour {
 				pInit.hud.windows[0].SetActive(false);
 				pInit.hud.windows[3].SetActive(true);
 
-				wrdrb = tempTransform.GetComponent<Wardrobe>();
-				wrdrb.pInit = this.pInit;
-				wrdrb.SMR = this.pInit.playerMesh;
+				wardrobe = tempTransform.GetComponent<Wardrobe>();
+				wardrobe.pInit = this.pInit;
+				wardrobe.SMR = this.pInit.playerMesh;
 
-				wrdrb.OpenWardrobe();
+				wardrobe.OpenWardrobe();
 
 				pInit.hud.CloseAds();
 			}
